@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 
@@ -64,16 +65,13 @@ namespace Multi_Tool
             try
             {
                 string content = "";
-                DataGridViewColumn firstCol = dgv.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
 
                 // Rows are copied in grid order, not in the order they were selected.
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
-                    firstCol = dgv.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
-
                     if (row.Selected || allRows)
                     {
-                        do
+                        foreach (DataGridViewColumn firstCol in dgv.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex))
                         {
                             // A null cell still gets its tab below, so later values keep their
                             // column position.
@@ -82,9 +80,7 @@ namespace Multi_Tool
 
                             // Move to the next column...
                             content += "\t";
-                            firstCol = dgv.Columns.GetNextColumn(firstCol, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
                         }
-                        while (firstCol != null);
                         //  Remove the last tab char...
                         content = content.Substring(0, content.Length - 1);
                         content += Environment.NewLine;
