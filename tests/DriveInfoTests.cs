@@ -38,42 +38,39 @@ namespace Multi_Tool.Tests
             return form.Controls.OfType<DataGridView>().Single();
         }
 
-        // Runs action, closing each message box it shows; returns their texts (Mono's MessageBox is a
-        // modal form that keeps its text in the field msgbox_text).
-        private static List<string> MessagesShownBy(Action action)
+        // Runs action, closing each open form that matches while it runs; returns those forms.
+        private static List<Form> FormsClosedDuring(Action action, Func<Form, bool> matches)
         {
-            var messages = new List<string>();
+            var closed = new List<Form>();
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(matches).ToArray())
                     {
-                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
+                        closed.Add(form);
+                        form.Close();
                     }
                 };
                 timer.Start();
                 action();
             }
-            return messages;
+            return closed;
+        }
+
+        // The texts of the message boxes that action shows (Mono's MessageBox is a modal form that
+        // keeps its text in the field msgbox_text).
+        private static List<string> MessagesShownBy(Action action)
+        {
+            return FormsClosedDuring(action, f => f.Modal)
+                .Select(box => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).ToList();
         }
 
         [Fact]
         public void MainOpensTheDriveInfoWindow()
         {
             AddDisk("sda", "Disk A", "A1");
-            Form shown = null;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    shown = Application.OpenForms.Cast<Form>().Single();
-                    shown.Close();
-                };
-                timer.Start();
-                typeof(DriveInfo).Assembly.EntryPoint.Invoke(null, null);
-            }
+            Form shown = Assert.Single(FormsClosedDuring(() => typeof(DriveInfo).Assembly.EntryPoint.Invoke(null, null), f => true));
             Assert.IsType<DriveInfo>(shown);
             Assert.Equal("Drive Info", shown.Text);
         }
