@@ -27,9 +27,9 @@ namespace Multi_Tool
             try
             {
                 // Query the WMI for the disk info
-                ManagementObjectSearcher objMOS = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_DiskDrive");
-
-                foreach (ManagementObject drive in objMOS.Get())
+                using (ManagementObjectSearcher objMOS = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_DiskDrive"))
+                using (ManagementObjectCollection drives = objMOS.Get())
+                foreach (ManagementObject drive in drives)
                 {
                     string _sysName = (string)drive["Name"];
                     // WMI reports names like "\\.\PHYSICALDRIVE0"; removing backslashes and then
@@ -47,6 +47,7 @@ namespace Multi_Tool
                     // Index 3 is the "Serial Number" column, so this depends on the column order
                     // added above.
                     dgvDiskInfo.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                    drive.Dispose();
                 }
             }
             catch (ManagementException f)

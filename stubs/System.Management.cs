@@ -1,7 +1,8 @@
 // Stand-in for System.Management (WMI), built into the program off Windows only, where WMI does
 // not run. It answers the one query that DriveInfo makes, Win32_DiskDrive, from Linux's sysfs:
 // the disks are the entries of <SYSFS_ROOT>/block (SYSFS_ROOT defaults to /sys) that have a
-// "device" folder.
+// "device" folder. It holds no native handles, so its Dispose methods have nothing to release.
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly Dictionary<string, object> properties;
 
@@ -28,9 +29,32 @@ namespace System.Management
         {
             get { return properties[propertyName]; }
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectCollection : IEnumerable, IDisposable
+    {
+        private readonly ManagementObject[] objects;
+
+        internal ManagementObjectCollection(ManagementObject[] objects)
+        {
+            this.objects = objects;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return objects.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string scope;
         private readonly string query;
@@ -41,7 +65,7 @@ namespace System.Management
             this.query = query;
         }
 
-        public ManagementObject[] Get()
+        public ManagementObjectCollection Get()
         {
             if (scope != @"root\CIMV2")
                 throw new ManagementException("Invalid namespace");
@@ -60,13 +84,17 @@ namespace System.Management
             }
             Array.Sort(disks, StringComparer.Ordinal);
 
-            return disks.Select((disk, n) => new ManagementObject(new Dictionary<string, object>
+            return new ManagementObjectCollection(disks.Select((disk, n) => new ManagementObject(new Dictionary<string, object>
             {
                 { "Name", @"\\.\PHYSICALDRIVE" + n },
                 { "Model", ReadTrimmed(disk, "device/model") },
                 { "Description", "Disk drive" },
                 { "SerialNumber", ReadTrimmed(disk, "device/serial") ?? ReadTrimmed(disk, "serial") },
-            })).ToArray();
+            })).ToArray());
+        }
+
+        public void Dispose()
+        {
         }
 
         private static string ReadTrimmed(string disk, string file)
