@@ -72,12 +72,12 @@ namespace Multi_Tool
                 {
                     if (row.Selected || allRows)
                     {
-                        foreach (DataGridViewColumn firstCol in dgv.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex))
+                        foreach (DataGridViewColumn column in dgv.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex))
                         {
                             // A null cell still gets its tab below, so later values keep their
                             // column position.
-                            if (row.Cells[firstCol.Index].Value != null)
-                                content += firstCol.HeaderText + ": " + row.Cells[firstCol.Index].Value.ToString();
+                            if (row.Cells[column.Index].Value != null)
+                                content += column.HeaderText + ": " + row.Cells[column.Index].Value.ToString();
 
                             // Move to the next column...
                             content += "\t";
