@@ -34,8 +34,7 @@ namespace Multi_Tool
                     string _sysName = (string)drive["Name"];
                     // WMI reports names like "\\.\PHYSICALDRIVE0"; removing backslashes and then
                     // dots leaves "PHYSICALDRIVE0".
-                    var replace = _sysName.Replace("\\", "");
-                    var name = replace.Replace(".", "");
+                    var name = _sysName.Replace("\\", "").Replace(".", "");
 
                     // Fill the DataTable
                     dtDiskInfo.Rows.Add(new object[] { drive["Model"], drive["Description"], name, drive["SerialNumber"] });
